@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
+public delegate void CloseCallBack();
+
 public class BaseUIGameController : MonoBehaviour // UI Controller
 {
     [Header("解谜成功激活的GameObject")]

@@ -40,7 +40,7 @@ public class BinaryGameController : BaseUIGameController
     public void myClose()
     {
         if(isWin == false)
-            this.Close(finish: false, animate: false, 0.01f, false, true, null);
+            this.Close(false, false, 0.01f, false, true, null);
     }
     public void UpdateScore()
     {
@@ -57,7 +57,7 @@ public class BinaryGameController : BaseUIGameController
         {
             print(" ~~~ i am win  ");
             tellDadIsFinish();
-            Close(finish: true, true, 1f, false, isHit, null);
+            Close(true, true, 1f, false, isHit, null);
         }
 
         if (AudioManager.instance != null)

@@ -107,7 +107,7 @@ public class CardManager : BaseUIGameController
             }
         }
 
-        if (rangeGameType == RANGE_GAME_TYPE.NORMAL)
+        if (rangeGameType == RANGE_GAME_TYPE.CARD_STORY_GAME)
         {
             // Every totalCard name gets an entry, true when owned. The lookup below depends on
             // this, so each name used there must come from totalCard.
@@ -300,13 +300,13 @@ public class CardManager : BaseUIGameController
 
             // In the normal game the close callback depends on the trigger item. A GetItem item
             // gets Hit, and any other type toggles its own object list.
-            if (rangeGameType == RANGE_GAME_TYPE.NORMAL)
+            if (rangeGameType == RANGE_GAME_TYPE.CARD_STORY_GAME)
             {
                 // 对于一般的游戏 自己控制显示和存储状态
                 CloseCallBack go = null;
                 if (myUITriggerItem != null)
                 {
-                    if (myUITriggerItem.itemType == MyItemType.GetItem)
+                    if (myUITriggerItem.itemType == Item_type.GetItem)
                     {
                         go = new CloseCallBack(() =>
                         {

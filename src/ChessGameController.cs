@@ -136,7 +136,7 @@ public class ChessGameController : BaseUIGameController
         print("i am success in chess game");
         // All seven positions match: the blue and green sides have swapped, with the gap back in
         // the middle.
-        Close(finish: true, true, 1f, false, isHit, null);
+        Close(true, true, 1f, false, isHit, null);
     }
 
     IEnumerator checkSuccessCor()

@@ -66,8 +66,8 @@ public class ClickChangeController : BaseUIGameController
             }
         }
 
-        // In NORMAL mode every pair is checked, and each matching pair fires its own reward.
-        if (talkFatherType == TalkFatherType.NORMAL)
+        // In checkSuccess mode every pair is checked, and each matching pair fires its own reward.
+        if (talkFatherType == TalkFatherType.checkSuccess)
         {
             foreach (var item in passwordGoPairList)
             {

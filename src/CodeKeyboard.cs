@@ -100,7 +100,7 @@ public class CodeKeyboard : BaseUIGameController
     {
         if (passwordCheckType == PassWordCheckType.EveryInputCheck)
             everyInputCheck();
-        else if (passwordCheckType == PassWordCheckType.AllInputCheck)
+        else if (passwordCheckType == PassWordCheckType.InputAllCheck)
         {
             // After a win this mode stops checking, so later presses cannot trigger Close again.
             if (!isWin)
@@ -136,7 +136,7 @@ public class CodeKeyboard : BaseUIGameController
 
                     CloseCallBack go = new CloseCallBack(() =>
                     {
-                        player.userOpearteAnim(triggerGo, "operateTimeMachine");
+                        player.userOpearteAnim(triggerGo, "operateTimeMachine", 1f);
                     });
                     Close(false, false, 0.1f, false, false, go);
                 }

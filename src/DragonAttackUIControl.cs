@@ -1,12 +1,8 @@
-using Module.Log;
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
-using DragonBones;
-using CardGame;
 using UnityEngine.UI;
 using DG.Tweening;
-using Module.DataRecord;
 
 /// <summary>
 /// Tap-to-strike round: each tap costs one health, caught items adjust health and attack, reaching
@@ -158,7 +154,7 @@ public class DragonAttackUIControl : BaseUIGameController
                 Close(false, false, 0.5f);
             }
 
-        } else if (category == DragonLevelStaffCategory.Standard) { // 物品不阻碍, 也不配合
+        } else if (category == DragonLevelStaffCategory.Shield) { // 物品不阻碍, 也不配合
             // Health gain is capped at maxBlood, which keeps the icon loop within range.
             if (currentBlood < maxBlood) {
                 CurrentBlood ++;

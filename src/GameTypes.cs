@@ -1,16 +1,82 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Where these enums are serialized, Unity stores the number, so keep existing values fixed when
 /// editing.
 /// </summary>
+public enum ACHIEVE_MULTI_TYPE
+{
+    FAIL = 0,
+    CAT = 1,
+    JUMP_OFF_BUILDING = 2,
+}
+
+[System.Serializable]
+public struct AchievementStruct
+{
+    public int index;
+    public string name;
+    public string description;
+    public Sprite showSprite;
+}
+
 public enum ANDROID_VERSION_CATEGORY
 {
     TAPTAP = 0,
     EXHIBITION = 1,
     NORMAL = 2,
     JIUYOU = 3,
+}
+
+public enum BTN_CLICK_AUDIO_TYPE
+{
+    TYPE = 0,
+    MACHINE = 1,
+}
+
+public enum ChessType
+{
+    NONE = 0,
+    BLUE = 1,
+    GREEN = 2,
+}
+
+[System.Serializable]
+public struct ChooseToAchieveMentStruct
+{
+    public int achiIndex;
+    public Button achiButoon;
+}
+
+public enum CS_AUDIO_TYPE
+{
+    LEVEL_6 = 0,
+    LEVEL_9 = 1,
+    LEVEL_10_1 = 2,
+    LEVEL_10_2 = 3,
+    LEVEL_11_1 = 4,
+    LEVEL_12_1 = 5,
+    LEVEL_12_2 = 6,
+    LEVEL_18_1 = 7,
+    LEVEL_123 = 8,
+    LEVEL_11_2 = 9,
+    LEVEL_16_1 = 10,
+    LEVEL_16_2 = 11,
+}
+
+public enum Door_Type
+{
+    Living_Enter_Kitchen = 0,
+    Kitchen_Enter_Living = 1,
+    Living_Enter_Corridor = 2,
+    Corridor_Enter_Living = 3,
+    Corridor_Enter_BathRoom = 4,
+    BathRoom_Enter_Corridor = 5,
+    Corridor_Enter_SleepRoom = 6,
+    SleepRoom_Enter_Corridor = 7,
+    Enter_Mirror = 8,
 }
 
 /// <summary>
@@ -36,6 +102,7 @@ public enum Drag_Type
     TriggerSuccessCount = 14,
     ItemRunAnim = 15,
     NovelPart = 16,
+    DefaultUse = 17,
 }
 
 public enum DragonLevelStaffCategory
@@ -220,18 +287,6 @@ public enum TriggerPlayerOperateCategory
     /// NONE is 3, so a default-initialised field holds CATCH.
     /// </summary>
     NONE = 3,
-}
-
-/// <summary>
-/// Starts at 1, so a default-initialised field (0) matches no named state.
-/// </summary>
-public enum UserOperateFlowerState
-{
-    Init = 1,
-    Water = 2,
-    Fertilizer = 3,
-    Cut = 4,
-    hasCut = 5,
 }
 
 public enum Wrong_Operate_Type

@@ -28,7 +28,7 @@ public class OnlyShowOnePicManager : MonoBehaviour
 
         gameObject.GetComponent<Button>().onClick.AddListener(onClick);
         
-        if (myType == OnlyShowOneType.IMG) {
+        if (myType == OnlyShowOneType.PIC) {
             onlyShowcurrentImg();
         } else if (myType == OnlyShowOneType.TEXT) {
             myText = gameObject.GetComponentInChildren<Text>();
@@ -44,7 +44,7 @@ public class OnlyShowOnePicManager : MonoBehaviour
 
         // Wraps to 0 after the last image or character. With three images, index 2 goes to 0.
         currentIndex += 1;
-        if (myType == OnlyShowOneType.IMG) {
+        if (myType == OnlyShowOneType.PIC) {
             if (currentIndex >= changeGoList.Count) {
                 currentIndex = 0;
             }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using DialogueSystem;
-using CoolPrompt;
 using DG.Tweening;
 
 public class OperateSceneStaffController : BaseUIGameController
