@@ -8,9 +8,9 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad, InQuint, OutQuint, InOutQuint }
+    public enum Ease { Linear, OutQuad, InQuint }
 
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum RotateMode { LocalAxisAdd }
 
     public static class DOTween
     {
@@ -59,11 +59,7 @@ namespace DG.Tweening
             switch (ease)
             {
                 case Ease.Linear: return x;
-                case Ease.InQuad: return x * x;
-                case Ease.InOutQuad: return x < 0.5f ? 2 * x * x : 1 - 2 * (1 - x) * (1 - x);
                 case Ease.InQuint: return x * x * x * x * x;
-                case Ease.OutQuint: return 1 - (float)Math.Pow(1 - x, 5);
-                case Ease.InOutQuint: return x < 0.5f ? 16 * (float)Math.Pow(x, 5) : 1 - 16 * (float)Math.Pow(1 - x, 5);
                 default: return 1 - (1 - x) * (1 - x); // OutQuad, DOTween's default for tweeners
             }
         }
@@ -285,11 +281,6 @@ namespace DG.Tweening
             return new Vector3(a.x + (b.x - a.x) * k, a.y + (b.y - a.y) * k, a.z + (b.z - a.z) * k);
         }
 
-        static float Shortest(float from, float to)
-        {
-            return from + (((to - from) % 360 + 540) % 360 - 180);
-        }
-
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
             return Tweener.Make(target, () => target.position, v => target.position = v, s => endValue, duration, Lerp);
@@ -305,14 +296,10 @@ namespace DG.Tweening
             }, s => endValue, duration, (a, b, k) => a + (b - a) * k);
         }
 
-        // Works on localEulerAngles: the Add modes add endValue, the others turn the shortest way to it.
-        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        // Works on localEulerAngles: LocalAxisAdd adds endValue.
+        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
         {
-            Func<Vector3, Vector3> end = s => mode == RotateMode.WorldAxisAdd || mode == RotateMode.LocalAxisAdd
-                ? new Vector3(s.x + endValue.x, s.y + endValue.y, s.z + endValue.z)
-                : mode == RotateMode.Fast
-                    ? new Vector3(Shortest(s.x, endValue.x), Shortest(s.y, endValue.y), Shortest(s.z, endValue.z))
-                    : endValue;
+            Func<Vector3, Vector3> end = s => new Vector3(s.x + endValue.x, s.y + endValue.y, s.z + endValue.z);
             return Tweener.Make(target, () => target.localEulerAngles, v => target.localEulerAngles = v, end, duration, Lerp);
         }
 

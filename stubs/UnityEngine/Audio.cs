@@ -5,9 +5,7 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public AudioClip() { }
         public AudioClip(string name) { this.name = name; }
-        public float length { get; set; }
     }
 
     public class AudioSource : Behaviour
@@ -15,7 +13,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public bool mute { get; set; }
-        public float volume { get; set; } = 1;
         public bool isPlaying { get; private set; }
         public List<AudioClip> played = new List<AudioClip>();
 

@@ -9,15 +9,10 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-        public bool CompareTag(string t) => gameObject.tag == t;
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-        public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component
@@ -54,10 +49,6 @@ namespace UnityEngine
             c.Step();
             return c;
         }
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) routine.done = true;
-        }
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in Host.coroutines) if (c.owner == this) c.done = true;
@@ -70,18 +61,12 @@ namespace UnityEngine
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal float seconds;
-        public WaitForSecondsRealtime(float time) { seconds = time; }
-    }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal bool done, realtime;
+        internal bool done;
         internal int lastFrame;
         internal double until = -1;
         internal Coroutine waitFor;
@@ -90,7 +75,7 @@ namespace UnityEngine
         {
             if (done || lastFrame == Host.frame) return false;
             if (waitFor != null && !waitFor.done) return false;
-            if (until >= 0) return (realtime ? Time.unscaledTimeD : Time.timeD) >= until - 1e-6;
+            if (until >= 0) return Time.timeD >= until - 1e-6;
             return true;
         }
 
@@ -105,8 +90,7 @@ namespace UnityEngine
             object y = routine.Current;
             until = -1;
             waitFor = null;
-            if (y is WaitForSeconds w) { until = Time.timeD + w.seconds; realtime = false; }
-            else if (y is WaitForSecondsRealtime wr) { until = Time.unscaledTimeD + wr.seconds; realtime = true; }
+            if (y is WaitForSeconds w) { until = Time.timeD + w.seconds; }
             else if (y is Coroutine co) waitFor = co;
             else if (y is IEnumerator e) waitFor = owner.StartCoroutine(e);
         }

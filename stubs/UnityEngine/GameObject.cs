@@ -12,9 +12,7 @@ namespace UnityEngine
         public Transform transform { get; internal set; }
         public bool activeSelf { get; internal set; } = true;
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components) : this(name, true)
         {
             transform = Array.IndexOf(components, typeof(RectTransform)) >= 0 ? new RectTransform() : new Transform();
@@ -31,7 +29,6 @@ namespace UnityEngine
 
         public GameObject gameObject => this;
         public bool activeInHierarchy => activeSelf && (transform.parentT == null || transform.parentT.gameObject.activeInHierarchy);
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -74,17 +71,10 @@ namespace UnityEngine
             return into;
         }
 
-        public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
         public T GetComponent<T>()
         {
             foreach (Component c in components) if (c is T t) return t;
             return default;
-        }
-        public T[] GetComponents<T>()
-        {
-            var r = new List<T>();
-            foreach (Component c in components) if (c is T t) r.Add(t);
-            return r.ToArray();
         }
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {

@@ -30,11 +30,8 @@ namespace UnityEngine
         public static void Frame(float deltaTime = 0.02f)
         {
             frame++;
-            Time.unscaledDeltaTime = deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
-            Time.unscaledTimeD += deltaTime;
             Time.timeD += Time.deltaTime;
-            Time.frameCount = frame;
             foreach (MonoBehaviour b in Behaviours())
                 if (b.live && !b.started) { b.started = true; Call(b, "Start"); }
             foreach (MonoBehaviour b in Behaviours())
@@ -80,8 +77,8 @@ namespace UnityEngine
             prefabs.Clear();
             PlayerPrefs.DeleteAll();
             Time.timeScale = 1;
-            Time.timeD = Time.unscaledTimeD = 0;
-            Time.deltaTime = Time.unscaledDeltaTime = 0;
+            Time.timeD = 0;
+            Time.deltaTime = 0;
             Input.mousePosition = Vector3.zero;
             Input.down = false;
             SceneManagement.SceneManager.active = "";

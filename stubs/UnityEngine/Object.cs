@@ -32,13 +32,9 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keep = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object => Clone(original, null, false, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Clone(original, parent, false, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => Clone(original, parent, worldPositionStays, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Clone(original, null, true, (position, rotation));
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => Clone(original, parent, true, (position, rotation));
+        public static T Instantiate<T>(T original) where T : Object => Clone(original);
 
-        static T Clone<T>(T original, Transform parent, bool stays, (Vector3, Quaternion)? pose) where T : Object
+        static T Clone<T>(T original) where T : Object
         {
             GameObject src = original as GameObject ?? (original as Component)?.gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
@@ -63,17 +59,8 @@ namespace UnityEngine
                     }
                 }
             }
-            if (parent != null) root.transform.SetParent(parent, stays);
-            if (pose.HasValue)
-            {
-                root.transform.position = pose.Value.Item1;
-                root.transform.rotation = pose.Value.Item2;
-            }
-            if (parent == null || parent.gameObject.inWorld)
-            {
-                foreach (GameObject g in root.Tree()) { g.inWorld = true; Host.objects.Add(g); }
-                Host.Sync(root);
-            }
+            foreach (GameObject g in root.Tree()) { g.inWorld = true; Host.objects.Add(g); }
+            Host.Sync(root);
             return (T)map[original];
         }
 
@@ -81,7 +68,6 @@ namespace UnityEngine
         {
             var go = new GameObject(src.name, false);
             go.tag = src.tag;
-            go.layer = src.layer;
             go.activeSelf = src.activeSelf;
             map[src] = go;
             foreach (Component c in src.components)

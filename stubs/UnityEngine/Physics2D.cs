@@ -5,14 +5,13 @@ namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
-        public Vector2 offset { get; set; }
         internal virtual Vector2 Size => Vector2.one;
 
         internal void Box(out Vector2 min, out Vector2 max)
         {
             Vector3 s = transform.lossyScale;
             Vector2 half = new Vector2(Size.x * Math.Abs(s.x), Size.y * Math.Abs(s.y)) / 2;
-            Vector2 c = (Vector2)transform.position + offset;
+            Vector2 c = (Vector2)transform.position;
             min = c - half;
             max = c + half;
         }
@@ -26,20 +25,11 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        public Collision2D() { }
-        public Collision2D(Collider2D collider) { this.collider = collider; }
-        public Collider2D collider { get; set; }
-        public GameObject gameObject => collider?.gameObject;
-        public Transform transform => collider?.transform;
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider { get; set; }
-        public Transform transform => collider?.transform;
-        public Vector2 point { get; set; }
-        public float distance { get; set; }
-        public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 
     public static class Physics2D
@@ -79,7 +69,7 @@ namespace UnityEngine
                 if (t0 < bestT)
                 {
                     bestT = t0;
-                    hit = new RaycastHit2D { collider = c, distance = t0, point = origin + d * t0 };
+                    hit = new RaycastHit2D { collider = c };
                 }
             }
             return hit;
