@@ -106,6 +106,15 @@ public abstract class GameTest
         return board;
     }
 
+    /// <summary>A puzzle panel, inactive until shown, with its close button and its reward.</summary>
+    protected static T Panel<T>(GameObject winGo = null) where T : BaseUIGameController
+    {
+        T panel = Make<T>(typeof(T).Name);
+        panel.closeBtn = Add<Button>("close", panel.gameObject);
+        panel.winGo = winGo;
+        return panel;
+    }
+
     /// <summary>The player, named and tagged "Player", with its Animator, and the main camera.</summary>
     protected static PlayerMovement Player()
     {

@@ -192,11 +192,9 @@ public class InventoryTests : GameTest
 
     private static CardManager Cards(RANGE_GAME_TYPE type, params string[] order)
     {
-        var panel = Make<CardManager>("cards");
+        var panel = Panel<CardManager>(Go("win", null, null, false));
         panel.rangeGameType = type;
         panel.correctOrder = panel.totalCard = order.ToList();
-        panel.closeBtn = Add<Button>("close", panel.gameObject);
-        panel.winGo = Go("win", null, null, false);
         for (int i = 0; i < order.Length; i++)
         {
             panel.frameDadList.Add(Box(Go("frame", panel.gameObject), new Vector3(2 * i, 0, 0)).gameObject.AddComponent<FrameDad>());

@@ -15,15 +15,6 @@ public class PuzzleTests : GameTest
         return audio;
     }
 
-    static T Panel<T>(GameObject reward = null) where T : BaseUIGameController
-    {
-        T panel = Make<T>("panel");
-        panel.closeBtn = Add<Button>("close", panel.gameObject);
-        panel.changeGoStateList = new List<GameObject>();
-        panel.winGo = reward;
-        return panel;
-    }
-
     static GameObject Reward()
     {
         Make<DragDropScene>("key", GameObject.FindWithTag("UI"));

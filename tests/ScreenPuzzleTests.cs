@@ -7,14 +7,6 @@ using Xunit;
 
 public class ScreenPuzzleTests : GameTest
 {
-    static T Panel<T>(GameObject winGo = null) where T : BaseUIGameController
-    {
-        T panel = Make<T>(typeof(T).Name);
-        panel.closeBtn = Add<Button>("close", panel.gameObject);
-        panel.winGo = winGo;
-        return panel;
-    }
-
     static LineManager Line(GameObject parent)
     {
         LineManager line = Make<LineManager>("line", parent);

@@ -303,10 +303,8 @@ public class WorldTests : GameTest
         ride.carDestinationGo.transform.position = V(20, -3);
         ride.finallyChangeGoList = L(grandpa);
         ride.carAudioClip = new AudioClip("carClip");
-        var shelf = Make<CardManager>("shelf");
+        var shelf = Panel<CardManager>();
         shelf.rangeGameType = RANGE_GAME_TYPE.SHELF_GAME;
-        shelf.closeBtn = Add<Button>("close", shelf.gameObject);
-        shelf.changeGoStateList = L();
         shelf.correctOrder = new List<string> { "card" };
         shelf.frameDadList = new List<FrameDad> { Add<FrameDad>("frame", shelf.gameObject) };
         Add<CardDrag>("card", shelf.frameDadList[0].gameObject);
