@@ -8,9 +8,9 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// Plays the engine's part for one level: registers the prefabs and the Main scene, builds them as
-/// the editor would have, then plays the level through the game's own buttons and public methods,
-/// advancing frames, and prints what happened.
+/// Plays the engine's part for one level: registers the prefabs and the CutScene and Main scenes,
+/// builds them as the editor would have, then plays the level through the game's own buttons and
+/// public methods, advancing frames, and prints what happened.
 /// </summary>
 public static class Program
 {
@@ -19,13 +19,14 @@ public static class Program
     public static void Main()
     {
         RegisterPrefabs();
+        Host.RegisterScene("CutScene", BuildCutScene);
         Host.RegisterScene("Main", BuildMainScene);
 
         // The level map does this when its level button is pressed.
         LevelLoader loader = new GameObject("LevelLoader").AddComponent<LevelLoader>();
         loader.level = level;
         loader.LoadLevel();
-        SceneManager.LoadScene("Main");
+        SceneManager.LoadScene("CutScene");
         Frames(0.1f);
 
         Report("Scene loaded: " + SceneManager.GetActiveScene().name + ", level " + LevelLoader.instance.level);
@@ -137,6 +138,14 @@ public static class Program
         item.itemType = Item_type.ShowNextGo;
         item.changeGoList.Add(panel);
         return root;
+    }
+
+    /// <summary>The CutScene scene: only level 1 has a cut scene, so level 3 goes on to Main at once.</summary>
+    static void BuildCutScene()
+    {
+        var cutScene = new GameObject("Level1CutScene");
+        new GameObject("CutSceneControl").AddComponent<CutSceneControl>()
+            .levelCutSceneGoPairList.Add(new LevelCutSceneGoPair(1, cutScene));
     }
 
     static void BuildMainScene()

@@ -59,6 +59,7 @@ public class Enviroment : MonoBehaviour {
 		this.livingRoomItems =new List<GameObject>(GameObject.FindGameObjectsWithTag ("LivingRoomItems"));
 		this.kitchenRoomItems =new List<GameObject>(GameObject.FindGameObjectsWithTag ("KitchenRoomItems"));
 		myBoard = GameObject.FindWithTag ("Board");
+		InitGame(envCurrent);
         if (LevelLoader.instance.level == 16)
         {
             mainLight.intensity = 0.3f;

@@ -26,7 +26,12 @@ public class ProgressTests : GameTest
         buttons[1].onClick.Invoke();
         Assert.Equal(2, LevelLoader.instance.level);
         Assert.Same(prefab, LevelLoader.instance.levelPrefab);
+        Host.Frame();
         Assert.Equal("CutScene", SceneManager.GetActiveScene().name);
+        Assert.True(GameObject.Find("cut2").activeSelf);
+        Host.Click(Vector3.zero);
+        Host.Frame();
+        Assert.Equal("Main", SceneManager.GetActiveScene().name);
         map.homeBtn.onClick.Invoke();
         Assert.Equal("Home", SceneManager.GetActiveScene().name);
         Assert.Equal(new[] { "menuBtnClick", "menuBtnClick" }, Played(audio.uiSource));
@@ -46,6 +51,8 @@ public class ProgressTests : GameTest
         Assert.Equal(hiddenShown, map.hiddenLevelGo.activeSelf);
         map.hiddenLevelBtn.onClick.Invoke();
         Assert.Equal(hiddenShown ? 21 : 0, LevelLoader.instance.level);
+        Host.Frame();
+        Assert.Equal(hiddenShown ? "Main" : "", SceneManager.GetActiveScene().name);
     }
 
     [Fact]
@@ -188,7 +195,13 @@ public class ProgressTests : GameTest
 
     private static LevelsUIView Map(int buttons)
     {
-        Host.RegisterScene("CutScene", () => { });
+        Host.RegisterScene("CutScene", () =>
+        {
+            CutSceneControl cutScene = Make<CutSceneControl>("CutScene");
+            cutScene.levelCutSceneGoPairList.Add(new LevelCutSceneGoPair(2, Go("cut2", cutScene.gameObject, null, false)));
+            Show(cutScene);
+        });
+        Host.RegisterScene("Main", () => { });
         Host.RegisterScene("Home", () => { });
         LevelsUIView map = Make<LevelsUIView>("Map");
         map.levels = Go("levels", map.gameObject);

@@ -18,11 +18,15 @@ public class WorldTests : GameTest
         player_left_wall = -10 - i, player_right_wall = 20 + i, camera_left = -5 - i, camera_right = 8 + i,
     };
 
-    private static Enviroment World(int level)
+    /// <summary>A level's rooms, starting in the given one with the player past every right wall.</summary>
+    private static Enviroment World(int level, Env_Current room = Env_Current.Living_Room)
     {
         Level(level);
         var env = Make<Enviroment>("env");
+        env.envCurrent = room;
         env.playerGo = GameObject.FindWithTag("Player");
+        env.playerGo.AddComponent<BoxCollider2D>();
+        env.playerGo.transform.position = V(30, -3);
         Walker().userLight.gameObject.SetActive(false);
         env.camera = Camera.main.gameObject.AddComponent<SmoothCamera2D>();
         env.camera.player = env.playerGo;
@@ -44,6 +48,18 @@ public class WorldTests : GameTest
         Host.Frame();
         return env;
     }
+
+    private static Door Door(Enviroment env, Door_Type type)
+    {
+        var door = Add<Door>("door");
+        door.doorType = type;
+        door.env = env;
+        return door;
+    }
+
+    /// <summary>The engine's message when the object's collider walks into the door.</summary>
+    private static void Enter(Door door, GameObject walker) =>
+        door.gameObject.SendMessage("OnTriggerEnter2D", walker.GetComponent<Collider2D>());
 
     [Fact]
     public void ClickedItemIsWalkedToAndGot()
@@ -152,20 +168,23 @@ public class WorldTests : GameTest
     [InlineData(Door_Type.SleepRoom_Enter_Corridor, 2)]
     public void EachDoorPutsThePlayerInItsRoomWithThatRoomsLimits(Door_Type door, int room)
     {
+        var audio = Audio();
         var env = World(3);
         var player = Walker();
-        env.changeRoom(door);
+        Enter(Door(env, door), env.playerGo);
         Assert.Equal(new Vector3((int)door + 1, -3, 0), player.transform.position);
         Assert.Equal(-10 - room, player.leftWall);
         Assert.Equal(-5 - room, env.camera.leftRestriction);
+        Assert.Equal(new[] { "openDoor" }, Played(audio.efxSource));
+        Assert.True(player.playerFreeze && player.anim.GetBool("getItem"));
+        Host.Run(0.5f);
+        Assert.False(player.playerFreeze);
     }
 
     [Fact]
-    public void InitGameSetsUpTheRoomAndTheCameraFollowsWithinItsLimits()
+    public void LevelStartsInTheInspectorsRoomAndTheCameraFollowsWithinItsLimits()
     {
-        var env = World(3);
-        env.playerGo.transform.position = V(30, -3);
-        env.InitGame(Env_Current.Sleep_Room);
+        var env = World(3, Env_Current.Sleep_Room);
         Assert.Equal(24, Walker().rightWall);
         Assert.Equal(12, env.camera.transform.position.x);
         env.playerGo.transform.position = V(5, -3);
@@ -187,20 +206,23 @@ public class WorldTests : GameTest
         control.mirrorGoList = L(mirrored);
         var env = World(level);
         var player = Walker();
-        env.changeRoom(Door_Type.Enter_Mirror);
+        Door mirror = Door(env, Door_Type.Enter_Mirror);
+        Enter(mirror, Box(Go("cat"), V(0, 0)).gameObject);
+        Assert.Equal(1, env.transform.localScale.x);
+        Enter(mirror, env.playerGo);
         Assert.Equal(-1, env.transform.localScale.x);
         Assert.Equal(-1, GameObject.FindWithTag("Board").transform.localScale.x);
         Assert.True(mirrored.activeSelf && !normal.activeSelf);
         Assert.Equal(baby, player.anim.GetBool("isBaby"));
         Assert.Equal(baby ? 10 / 1.5f : 10, player.speed, 3);
         Assert.Single(Popups("enterMirrorPopup"));
-        env.changeRoom(Door_Type.Living_Enter_Kitchen);
+        Enter(Door(env, Door_Type.Living_Enter_Kitchen), env.playerGo);
         Assert.Equal(-1, player.transform.position.x);
         Assert.Equal(-21, player.leftWall);
         Assert.Equal(-9, env.camera.leftRestriction);
         Host.Run(1.6f);
         Assert.Empty(Popups("enterMirrorPopup"));
-        env.changeRoom(Door_Type.Enter_Mirror);
+        Enter(mirror, env.playerGo);
         Assert.Equal(1, env.transform.localScale.x);
         Assert.True(normal.activeSelf && !mirrored.activeSelf);
         Assert.False(player.anim.GetBool("isBaby"));
