@@ -56,6 +56,7 @@ public class BinaryGameController : BaseUIGameController
         if (score == targetScore)
         {
             print(" ~~~ i am win  ");
+            isWin = true;
             tellDadIsFinish();
             Close(true, true, 1f, false, isHit, null);
         }

@@ -225,9 +225,9 @@ public class CardManager : BaseUIGameController
         // isFinish still false, so the player can rearrange and check again.
         for (int i = 0; i < correctOrder.Count; i++)
         {
-            if (startCardList.Count < i || startCardList[i] != correctOrder[i])
+            if (startCardList.Count <= i || startCardList[i] != correctOrder[i])
             {
-                print(string.Format(" the wrong item is : {0} {1}", startCardList[i], correctOrder[i]));
+                print(string.Format(" the wrong item is : {0} {1}", i < startCardList.Count ? startCardList[i] : "", correctOrder[i]));
                 return;
             }
         }

@@ -122,6 +122,11 @@ public class ChessGameController : BaseUIGameController
     void checkSuccess()
     {
         print("i am in check Success ");
+        // A check still pending from an earlier click finds the close already started.
+        if (isFatherFinsih)
+        {
+            return;
+        }
         for (int i = 0; i < myChessList.Count; i++)
         {
             if (myChessList[i].myType != successChessTypeList[i])

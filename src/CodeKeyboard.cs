@@ -176,7 +176,8 @@ public class CodeKeyboard : BaseUIGameController
         }
 
         //胜利则通知
-        if (passwordInput.Length == targetCodeNum)
+        // The entry stays in place after a win, so isWin keeps the close from running again.
+        if (passwordInput.Length == targetCodeNum && !isWin)
         {
             isWin = true;
             Destroy(suceessGo);

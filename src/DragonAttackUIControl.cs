@@ -103,6 +103,11 @@ public class DragonAttackUIControl : BaseUIGameController
         line.stop();
         onclick = true;
         CurrentBlood--;
+        // A tap that takes the last health loses the round, as a Dead staff does.
+        if (currentBlood <= 0) {
+            dragon.GetComponent<Animator>().SetTrigger("fire");
+            Close(false, false, 0.5f);
+        }
 
         // Pause 0.5s, lower the hand 50 units over 0.5s, hold 0.5s, raise it over 0.5s: 2s in
         // total before the line restarts.
@@ -123,7 +128,7 @@ public class DragonAttackUIControl : BaseUIGameController
 
     public void resetGame() {
         // Fields are set before the setters run, because the setters redraw from those fields.
-        currentBlood = 5;
+        currentBlood = maxBlood;
         currentAttack = 0;
         CurrentAttack = currentAttack;
         CurrentBlood = currentBlood;

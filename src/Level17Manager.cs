@@ -62,9 +62,13 @@ public class Level17Manager : BaseUIGameController
     public void buttonClicked()
     {
         // Read the value before stopping so the recorded digit matches the value the player
-        // stopped it at.
-        int mySliderInt = myCuteLineList[clickNum].mySliderValue;
-        myCuteLineList[clickNum].stop();
+        // stopped it at. A click after the third has no slider and clears the digits below.
+        int mySliderInt = 0;
+        if (clickNum < myCuteLineList.Count)
+        {
+            mySliderInt = myCuteLineList[clickNum].mySliderValue;
+            myCuteLineList[clickNum].stop();
+        }
 
         if (clickNum == 0)
         {
@@ -89,6 +93,8 @@ public class Level17Manager : BaseUIGameController
             geText.text = "0";
             shiText.text = "0";
             baiText.text = "0";
+            // The next click sets the hundreds digit again.
+            return;
         }
 
         // Checked after every click, so it only matches once the digits clicked so far sum to

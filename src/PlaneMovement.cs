@@ -51,7 +51,8 @@ public class PlaneMovement : MonoBehaviour
             transform.localScale = new Vector3(-playerSize, playerSize, 1);
         }
 
-        if (Vector2.Distance(transform.position, wp) > 0.1f)
+        // Only x moves, so only x is compared with the target.
+        if (Mathf.Abs(transform.position.x - wp.x) > 0.1f)
         {
             anim.SetFloat("PlayerSpeed", speed);
         }

@@ -199,7 +199,9 @@ public class PlayerMovement : MonoBehaviour
             anim.SetTrigger(animName);
         } else
         {
-            noAnimGetItemCor();
+            // Without an animation the item is hit after 0.1 s instead of getItemCor's 0.5 s.
+            StartCoroutine(noAnimGetItemCor());
+            return;
         }
 
         

@@ -83,7 +83,10 @@ public class SettingControl : MonoBehaviour
     // mute music
     public void changeAllSound(bool hasIt)
     {
-        BGManager.instance.isMute = hasIt;
+        if (BGManager.instance != null)
+        {
+            BGManager.instance.isMute = hasIt;
+        }
         AudioManager.instance.isMute = hasIt;
     }
 }

@@ -56,6 +56,7 @@ public class PuzzleTests : GameTest
         Press(game.switcherArray[0]);
         foreach (int i in new[] { 1, 2, 3, 4, 6, 7 }) Press(game.switcherArray[i]);
         Assert.Equal("123", game.ScoreText.text);
+        game.myClose();
         Host.Run(1.1f);
         Assert.True(game == null && Got());
         Assert.Contains("passwordCorrect", Played(audio.efxSource));
@@ -212,6 +213,20 @@ public class PuzzleTests : GameTest
     }
 
     [Fact]
+    public void AKeptKeypadShownAgainAfterItsWinStaysOpen()
+    {
+        Scene();
+        CodeKeyboard pad = Keyboard(EveryInputCheck, "424");
+        pad.isDestroyAfterFinish = false;
+        Type(pad, "424");
+        Host.Run(1.1f);
+        Assert.False(pad.gameObject.activeSelf);
+        Open(pad);
+        Host.Run(1.1f);
+        Assert.True(pad.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void AllInputGivesTheAchievementAndLightsTheFire()
     {
         Scene(7);
@@ -311,6 +326,12 @@ public class PuzzleTests : GameTest
         Host.Run(0.6f);
         Assert.False(game.gameObject.activeSelf);
         Assert.False(game == null);
+        Show(game);
+        for (int n = 0; n < 4; n++) { Press(game.clickBtn); Host.Run(2.1f); }
+        Assert.True(game.gameObject.activeSelf);
+        Press(game.clickBtn);
+        Host.Run(0.6f);
+        Assert.False(game.gameObject.activeSelf);
     }
 
     [Theory]

@@ -83,6 +83,10 @@ public class ScreenPuzzleTests : GameTest
         Assert.Equal("665", game.baiText.text + game.shiText.text + game.geText.text);
         Assert.Equal(5.5f, game.myCuteLineList[2].mySlider.value);
         Assert.Empty(Played(audio.efxSource));
+        game.clickButton.onClick.Invoke();
+        Assert.Equal("000", game.baiText.text + game.shiText.text + game.geText.text);
+        Stop(game, 1.5f, 2.5f, 3.5f);
+        Assert.Equal("123", game.baiText.text + game.shiText.text + game.geText.text);
         game.resetButton.onClick.Invoke();
         Assert.Equal("000", game.baiText.text + game.shiText.text + game.geText.text);
         Host.Frame();

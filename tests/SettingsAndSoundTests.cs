@@ -160,6 +160,11 @@ public class SettingsAndSoundTests : GameTest
     public void SoundButtonMutesEffectsAndMusicTogetherAndKeepsTheSavedChoice()
     {
         AudioManager audio = Audio();
+        // As in a scene entered before any BGManager was made.
+        BGManager.instance = null;
+        SettingControl noMusic = Pause();
+        noMusic.musicBtn.onClick.Invoke();
+        Assert.False(audio.isMute || noMusic.noSound.activeSelf);
         BGManager bg = Music();
         bg.myAudio.mute = true;
         SettingControl panel = Pause();

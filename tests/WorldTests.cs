@@ -152,6 +152,8 @@ public class WorldTests : GameTest
         Host.Frame();
         Assert.Equal(V(-3, 0), plane.transform.position);
         Assert.Equal(-1, plane.transform.localScale.x);
+        Host.Frame();
+        Assert.Equal(0, plane.GetComponent<Animator>().GetFloat("PlayerSpeed"));
         Host.Click(At(-8, 0));
         Host.Frame();
         Assert.Equal(-3, plane.transform.position.x);
