@@ -250,7 +250,7 @@ public class AudioManager : MonoBehaviour {
 
     public void getStnAudio () {
         // Needs LevelLoader.instance to exist. Level 16 uses its own pick-up sound.
-        if (LevelLoader.instance.level == 16)
+        if (LevelLoader.instance.level == Config.HorrleStoryLevel)
         {
             PlayUISound(horriblePickUpStn);
         }

@@ -215,7 +215,7 @@ public class DragTarget : MonoBehaviour {
 
 	public void animationAndChangeSprite(){
 		// The machine sound plays only in level 5; the animation runs in every level.
-		if (AudioManager.instance != null && LevelLoader.instance.level == 5) {
+		if (AudioManager.instance != null && LevelLoader.instance.level == Config.WaterLevel) {
 			AudioManager.instance.mixMahcineRun ();
 		}
 		StartCoroutine (animationAndChangeSpriteCoroutine ());
@@ -320,12 +320,12 @@ public class DragTarget : MonoBehaviour {
 	/// </summary>
 	public chooseManager showChoose(){
 		GameObject showChoose = null;
-		if (LevelLoader.instance.level == 7) {
+		if (LevelLoader.instance.level == Config.WatchingMovieLevel) {
 			showChoose = Instantiate (Resources.Load (Config.showChoose ())) as GameObject;
-		} else if(LevelLoader.instance.level == 10){
+		} else if(LevelLoader.instance.level == Config.WuxiaLevel){
 			showChoose = Instantiate (Resources.Load (Config.showChoose2 ())) as GameObject;
 		}  
-        else if (LevelLoader.instance.level == 17)
+        else if (LevelLoader.instance.level == Config.SleepBeautyLevel)
         {
             showChoose = Instantiate(Resources.Load(Config.showChoose3())) as GameObject;
         }

@@ -60,7 +60,7 @@ public class Enviroment : MonoBehaviour {
 		this.kitchenRoomItems =new List<GameObject>(GameObject.FindGameObjectsWithTag ("KitchenRoomItems"));
 		myBoard = GameObject.FindWithTag ("Board");
 		InitGame(envCurrent);
-        if (LevelLoader.instance.level == 16)
+        if (LevelLoader.instance.level == Config.HorrleStoryLevel)
         {
             mainLight.intensity = 0.3f;
             playerMovement.addUserLight();
@@ -162,7 +162,7 @@ public class Enviroment : MonoBehaviour {
             myBoard.transform.localScale = new Vector3(-1, 1, 1);
             camera.isInMirror = true;
             GameObject.FindGameObjectWithTag("LevelSateManager").GetComponent<MirrorLevelControl>().enterMirror();
-            if (LevelLoader.instance.level == 15)
+            if (LevelLoader.instance.level == Config.WhenYouAreOld)
             {
                 playerMovement.setBaby(true);
             }
@@ -173,7 +173,7 @@ public class Enviroment : MonoBehaviour {
             this.gameObject.transform.localScale = new Vector3(1, 1, 1);
             myBoard.transform.localScale = new Vector3(1, 1, 1);
             GameObject.FindGameObjectWithTag("LevelSateManager").GetComponent<MirrorLevelControl>().enterNormalWorld();
-            if (LevelLoader.instance.level == 15)
+            if (LevelLoader.instance.level == Config.WhenYouAreOld)
             {
                 playerMovement.setBaby(false);
             }

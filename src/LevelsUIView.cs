@@ -23,7 +23,7 @@ public class LevelsUIView : MonoBehaviour
     {
 
         // Defaults to 1, so on a fresh save only the first level is unlocked.
-        int maxLevel = PlayerPrefs.GetInt("maxLevel", 1);
+        int maxLevel = PlayerPrefs.GetInt(Config.currentPlayMaxLevel, 1);
 
         // 让按钮可以控制关卡
         Button[] buttonArr = levels.GetComponentsInChildren<Button>();
@@ -49,7 +49,7 @@ public class LevelsUIView : MonoBehaviour
         homeBtn.onClick.AddListener(returnHome);
 
         // 用于做关卡的显示
-        if (PlayerPrefs.GetInt("is_Finish_Twenty_Levels", 0) == 1)
+        if (PlayerPrefs.GetInt(Config.isFinishTwentyLevels, 0) == 1)
         {
             // 打开所有的隐藏关卡
             foreach (GameObject hiddenInfoLevel in hiddenInfoLevels)
@@ -66,15 +66,15 @@ public class LevelsUIView : MonoBehaviour
         }
 
         // 判定出现隐藏关卡
-        int is_can_show_hiddenLevel_1 = PlayerPrefs.GetInt("is_Collect_Memory_1", 0);
-        int is_can_show_hiddenLevel_2 = PlayerPrefs.GetInt("is_Collect_Memory_2", 0);
-        int is_can_show_hiddenLevel_3 = PlayerPrefs.GetInt("is_Collect_Memory_3", 0);
+        int is_can_show_hiddenLevel_1 = PlayerPrefs.GetInt(Config.isCollectMemory1, 0);
+        int is_can_show_hiddenLevel_2 = PlayerPrefs.GetInt(Config.isCollectMemory2, 0);
+        int is_can_show_hiddenLevel_3 = PlayerPrefs.GetInt(Config.isCollectMemory3, 0);
 
         // The hidden level appears only when all three memory flags are 1. It loads as level 21.
         if (is_can_show_hiddenLevel_1 == 1 && is_can_show_hiddenLevel_2 == 1 && is_can_show_hiddenLevel_3 == 1)
         { // 显示隐藏关卡
             hiddenLevelGo.SetActive(true);
-            hiddenLevelBtn.onClick.AddListener(() => ClickLevelButton(21));
+            hiddenLevelBtn.onClick.AddListener(() => ClickLevelButton(Config.HiddenLevel));
         }
         else
         {

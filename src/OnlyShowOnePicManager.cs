@@ -58,7 +58,7 @@ public class OnlyShowOnePicManager : MonoBehaviour
         }
 
         // 对吸血鬼的特殊处理
-        if (LevelLoader.instance.level == 16 && targetClip != null && currentIndex == 2 && AudioManager.instance != null && !hasPlay) {
+        if (LevelLoader.instance.level == Config.HorrleStoryLevel && targetClip != null && currentIndex == 2 && AudioManager.instance != null && !hasPlay) {
             hasPlay = true;
             AudioManager.instance.itemTouch(targetClip);
         }

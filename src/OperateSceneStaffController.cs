@@ -184,13 +184,13 @@ public class OperateSceneStaffController : BaseUIGameController
                 switch (hiddenInfoCategory)
                 {
                     case HiddenInfoCategory.COLLECT_MEMORY_1:
-                        playerPref = "is_Collect_Memory_1";
+                        playerPref = Config.isCollectMemory1;
                         break;
                     case HiddenInfoCategory.COLLECT_MEMORY_2:
-                        playerPref = "is_Collect_Memory_2";
+                        playerPref = Config.isCollectMemory2;
                         break;
                     case HiddenInfoCategory.COLLECT_MEMORY_3:
-                        playerPref = "is_Collect_Memory_3";
+                        playerPref = Config.isCollectMemory3;
                         break;
                 }
 

@@ -397,7 +397,7 @@ public class PlayerMovement : MonoBehaviour
     {
         anim.SetTrigger(animName);
 
-        if (LevelLoader.instance.level == 15)
+        if (LevelLoader.instance.level == Config.WhenYouAreOld)
         {
         }
 
