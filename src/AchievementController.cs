@@ -25,7 +25,7 @@ public class AchievementController : MonoBehaviour {
         FileStream fs = new FileStream("achiDesc.txt" , FileMode.Create);
         StreamWriter sw = new StreamWriter (fs);
         for (int i = 0; i < myAchievementList.Count; i++) {
-            sw.WriteLine (myAchievementList[i].description.ToString());
+            sw.WriteLine (myAchievementList[i].description);
         }
         sw.Flush ();
         sw.Close ();
@@ -35,8 +35,7 @@ public class AchievementController : MonoBehaviour {
     //test the function valid or not 
     public AchievementStruct? getIndexAchi(int targetIndex)
     {
-        AchievementStruct? tmpAs = getTargetAchievementStruct(targetIndex);
-        return tmpAs;
+        return getTargetAchievementStruct(targetIndex);
     }
 
     //輸入指定的int,去啟動成就 
@@ -160,17 +159,15 @@ public class AchievementController : MonoBehaviour {
 
     public void newAchievementPopup(AchievementStruct inputAs)
     {
-        GameObject attackInst = Instantiate(Resources.Load(Config.achievementPopup())) as GameObject;
-        GameObject tmpGo = GameObject.Find("UICanvas");
+        GameObject popup = Instantiate(Resources.Load(Config.achievementPopup())) as GameObject;
         // Needs a scene object named UICanvas. Passing false keeps the prefab's local layout
         // instead of its world position.
-        attackInst.transform.SetParent(tmpGo.transform,false);
-        attackInst.GetComponent<AchievementPopupView>().Init(inputAs.name, inputAs.description, inputAs.showSprite);
+        popup.transform.SetParent(GameObject.Find("UICanvas").transform,false);
+        popup.GetComponent<AchievementPopupView>().Init(inputAs.name, inputAs.description, inputAs.showSprite);
     }
 
     public AchievementStruct? getTargetAchievementStruct(int inputIndex)
     {
-        AchievementStruct? result = myAchievementList.Find(x => x.index == inputIndex);
         int index = myAchievementList.FindIndex(x => x.index == inputIndex);
         // Returns the first entry with a matching index, or null when none matches.
         if (index != -1)

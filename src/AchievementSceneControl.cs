@@ -32,14 +32,13 @@ public class AchievementSceneControl : MonoBehaviour {
         List<int> tmpIndexList = new List<int>();
 
         //replace achievement 7 with 37
-        int rt = couldUseAchiIndexList.IndexOf(7);
+        int indexOf7 = couldUseAchiIndexList.IndexOf(7);
         // The list must contain 7. Otherwise IndexOf gives -1 and the assignment throws.
-        couldUseAchiIndexList[rt] = 37;
+        couldUseAchiIndexList[indexOf7] = 37;
         //search could use Index List
         foreach (int index in couldUseAchiIndexList)
         {
-            string ss = Config.AchievementPrefix() + index.ToString();
-            if (PlayerPrefs.GetInt(ss,0) == 1)
+            if (PlayerPrefs.GetInt(Config.AchievementPrefix() + index.ToString(),0) == 1)
             {
                 //add AchievementStructInfo to signal
                 AchievementStruct? tas = myAchiCtrl.getIndexAchi(index);

@@ -475,8 +475,7 @@ public class AudioManager : MonoBehaviour {
             playingTouchCat = true;
             // The int overload of Random.Range excludes the maximum, so any entry can be picked.
             // The list must not be empty.
-            AudioClip a = catAudioClipList[UnityEngine.Random.Range(0, catAudioClipList.Count)];
-            PlaySingleSound(a);
+            PlaySingleSound(catAudioClipList[UnityEngine.Random.Range(0, catAudioClipList.Count)]);
             // Here the reset starts only when a sound plays, so the flag clears exactly 1.2 s
             // after it.
             StartCoroutine(ResetTouchCatAudio());

@@ -253,7 +253,7 @@ public class CardManager : BaseUIGameController
 
                     // The callback runs when the screen closes, so the machine's "run" animation
                     // starts only after the UI is gone.
-                    CloseCallBack go = new CloseCallBack(() =>
+                    CloseCallBack callBack = new CloseCallBack(() =>
                     {
                         // 比如眩晕药的 那个档子事 要在关掉自己的时候执行
                         currentMachine.GetComponent<Animator>().SetBool("run", true);
@@ -272,16 +272,16 @@ public class CardManager : BaseUIGameController
                         tmp.checkLevelSixPrinceAchi();
                         tmp.addCounter();
                     }
-                    Close(true, true, 1, false, true, go);
+                    Close(true, true, 1, false, true, callBack);
                 }
                 else if (LevelLoader.instance.level == Config.WhenYouAreOld)
                 {
                     // start Car
-                    CloseCallBack go = new CloseCallBack(() =>
+                    CloseCallBack callBack = new CloseCallBack(() =>
                     {
                         carLevelCallBack();
                     });
-                    Close(true, true, 1, false, true, go);
+                    Close(true, true, 1, false, true, callBack);
                 }
                 // 正常情况直接关掉即可
                 else
@@ -303,29 +303,29 @@ public class CardManager : BaseUIGameController
             if (rangeGameType == RANGE_GAME_TYPE.CARD_STORY_GAME)
             {
                 // 对于一般的游戏 自己控制显示和存储状态
-                CloseCallBack go = null;
+                CloseCallBack callBack = null;
                 if (myUITriggerItem != null)
                 {
                     if (myUITriggerItem.itemType == Item_type.GetItem)
                     {
-                        go = new CloseCallBack(() =>
+                        callBack = new CloseCallBack(() =>
                         {
                             myUITriggerItem.Hit();
                         });
                     }
                     else
                     {
-                        go = new CloseCallBack(() =>
+                        callBack = new CloseCallBack(() =>
                         {
                             myUITriggerItem.changeGoListState();
                         });
                     }
                 }
-                if (go != null)
+                if (callBack != null)
                 {
                     // isTriggerSuccess is passed through only here. The shelf branch always passes
                     // false in that position.
-                    Close(true, true, 1.0f, isTriggerSuccess, true, go);
+                    Close(true, true, 1.0f, isTriggerSuccess, true, callBack);
                 }
                 else
                 {

@@ -47,8 +47,7 @@ public class ChessGameController : BaseUIGameController
     /// </summary>
     public void onClick(int index)
     {
-        ChessBaby temp;
-        temp = myChessList[index];
+        ChessBaby temp = myChessList[index];
         if(temp.myType== ChessType.BLUE)
         {
             moveRight(temp, index);

@@ -130,15 +130,14 @@ public class CodeKeyboard : BaseUIGameController
                 {
                     print(string.Format(" the value Input State is : {0}", item.stateString));
 
-                    GameObject tmpLeveolGo = GameObject.FindWithTag("LevelSateManager");
                     // 输入状态
-                    tmpLeveolGo.GetComponent<LevelStateManager>().inputState(item.stateString);
+                    GameObject.FindWithTag("LevelSateManager").GetComponent<LevelStateManager>().inputState(item.stateString);
 
-                    CloseCallBack go = new CloseCallBack(() =>
+                    CloseCallBack callBack = new CloseCallBack(() =>
                     {
                         player.userOpearteAnim(triggerGo, "operateTimeMachine", 1f);
                     });
-                    Close(false, false, 0.1f, false, false, go);
+                    Close(false, false, 0.1f, false, false, callBack);
                 }
             }
             passwordInput = string.Empty;

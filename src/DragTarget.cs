@@ -67,7 +67,6 @@ public class DragTarget : MonoBehaviour {
 	/// one that only adds to the counter.
 	/// </summary>
 	public bool useItemToItem(string itemName){
-        bool result = true;
         if (!dragDict.ContainsKey(itemName))
         {
             print("not contains key");

@@ -20,8 +20,7 @@ public class EightQueen :BaseUIGameController  {
 		base.Start ();
 		for (int i = 0; i < size; i++) {
 			// Each row list always holds six zeros, so this only fits a size of 6 or less.
-			List<int> tmpList = new List<int>(){0,0,0,0,0,0};
-			chessBoardValue.Add (tmpList);
+			chessBoardValue.Add (new List<int>(){0,0,0,0,0,0});
 		}
 		FrameDad[] arrayFrameDad = gridGo.transform.GetComponentsInChildren<FrameDad> ();
 		foreach (var tmpFrameDad in arrayFrameDad) {
@@ -57,8 +56,7 @@ public class EightQueen :BaseUIGameController  {
         chessBoardValue =new List<List<int>>();
 		print (" in check");
 		for (int i = 0; i < size; i++) {
-			List<int> tmpList = new List<int>(){0,0,0,0,0,0};
-			chessBoardValue.Add (tmpList);
+			chessBoardValue.Add (new List<int>(){0,0,0,0,0,0});
 		}
 		foreach (FrameDad tmpFrameDad in myFrameDadList) {
 			if (tmpFrameDad.gameObject.GetComponentInChildren<CardDrag> () != null) {
@@ -125,14 +123,12 @@ public class EightQueen :BaseUIGameController  {
 			}
 		}
 
-		int tmpRow = 0;
-		int tmpCol = 0;
 		// tmpRow2 and tmpCol2 start at the top-left end of the down-right diagonal through this
 		// cell. For (4,1) that is (3,0).
 		int tmpRow2 = (row > column) ? (row - column) : 0;
 		int tmpCol2 = (column > row) ? (column - row) : 0;
-		tmpRow = row;
-		tmpCol = column;
+		int tmpRow = row;
+		int tmpCol = column;
 		// This loop moves up and right along the other diagonal toward its end; the loop below
 		// then walks back down and left across the board.
 		while(tmpCol > 0 && tmpCol < (size-1) && tmpRow > 0 && tmpRow < (size-1)){

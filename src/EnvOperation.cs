@@ -35,7 +35,7 @@ public class EnvOperation : MonoBehaviour {
 	}
 
 	private void changeState(){
-		print (string.Format(" ready to change"));
+		print (" ready to change");
 		// Each object is toggled on its own, so the two stay opposite only because Start sets them
 		// that way.
 		this.initStateGo.SetActive (!this.initStateGo.activeSelf);

@@ -52,7 +52,7 @@ public class LevelStateManager : MonoBehaviour
     public List<GameObject> fertilizerTimeGoList;
     public List<GameObject> cutTimeGoList;
 
-    List<List<GameObject>> thisFuckingWorldGoList;
+    List<List<GameObject>> allTimeGoList;
 
     // 对应声音
     public AudioClip waterSound;
@@ -72,7 +72,7 @@ public class LevelStateManager : MonoBehaviour
 
         // The four time-of-day groups. activeOneTimeGo hides only these before it shows the chosen
         // one.
-        thisFuckingWorldGoList = new List<List<GameObject>> {
+        allTimeGoList = new List<List<GameObject>> {
             seedTimeGoList,
             waterTimeGoList,
             fertilizerTimeGoList,
@@ -162,7 +162,7 @@ public class LevelStateManager : MonoBehaviour
 
     public void activeOneTimeGo(List<GameObject> inputGoList) { // 关闭所有时间关系 然后再开一个时间点
         // Hides every time group first, so only the chosen time's objects stay visible.
-        foreach(List<GameObject> timeGo in thisFuckingWorldGoList) {
+        foreach(List<GameObject> timeGo in allTimeGoList) {
             if (timeGo.Count > 0) {
                 foreach(GameObject go in timeGo) {
                     go.SetActive(false);

@@ -30,8 +30,7 @@ public class LineManager : MonoBehaviour
         get
         {
             // Truncates, so 6.8 reads as 6. The slider never reaches 10, so the digit stays 0–9.
-            int intSlider = (int)mySlider.value;
-            return intSlider;
+            return (int)mySlider.value;
         }
     }
 
@@ -60,29 +59,29 @@ public class LineManager : MonoBehaviour
         if (isStop)
             return;
 
-        float isNum = Time.deltaTime * speed;
+        float step = Time.deltaTime * speed;
 
         if (isRightRoad)
         {
             // If a step would pass an end, it moves back instead and reverses, so the value stays
             // inside the range.
-            if (mySlider.value + isNum > 9.9)
+            if (mySlider.value + step > 9.9)
             {
-                mySlider.value -= isNum;
+                mySlider.value -= step;
                 isRightRoad = false;
             }
             else
-                mySlider.value += isNum;
+                mySlider.value += step;
         }
         else
         {
-            if (mySlider.value - isNum < 0.0f)
+            if (mySlider.value - step < 0.0f)
             {
-                mySlider.value += isNum;
+                mySlider.value += step;
                 isRightRoad = true;
             }
             else
-                mySlider.value -= isNum;
+                mySlider.value -= step;
         }
     }
 

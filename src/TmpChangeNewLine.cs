@@ -14,6 +14,6 @@ public class TmpChangeNewLine : MonoBehaviour
     void Update()
     {
         // Runs every frame so "<br>" in text set later still breaks lines.
-        myText.text=myText.text.ToString().Replace("<br>","\n");
+        myText.text=myText.text.Replace("<br>","\n");
     }
 }

@@ -29,10 +29,10 @@ public class UserDriverTrigger : MonoBehaviour
         player.anim.SetBool("isWalk",true);
         Vector3 target  = carFixedGo.transform.position;
         // Vector2 drops z, so only the x/y gap sets the walk time.
-        float distanceCounter = Vector2.Distance(player.transform.position, target);
+        float distance = Vector2.Distance(player.transform.position, target);
         // Twice distance over speed; e.g. 3 units at speed 2 gives a 3 second walk.
-        float intervalFloat = distanceCounter / (player.speed) * 2;
-        mySequence.Append(player.transform.DOMove(target,intervalFloat)).OnComplete(()=>
+        float moveDuration = distance / player.speed * 2;
+        mySequence.Append(player.transform.DOMove(target,moveDuration)).OnComplete(()=>
         {
             runTor();
         });
