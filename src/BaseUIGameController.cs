@@ -88,11 +88,11 @@ public class BaseUIGameController : MonoBehaviour // UI Controller
         Close(false,false, 0.01f, false);
     }
 
-    public void Close(bool isDestroy = false, bool isShowItem = false, float dealyTime = 0.01f, bool isFinishGame = false, bool isHit = true , CloseCallBack callBack = null, bool isAudio = true)
+    public void Close(bool isDestroy = false, bool isShowItem = false, float delayTime = 0.01f, bool isFinishGame = false, bool isHit = true , CloseCallBack callBack = null, bool isAudio = true)
     {
         tellDadIsFinish();
         // The sound plays at once, not after the delay, and only when the panel is destroyed.
-        StartCoroutine(delayClose(dealyTime, isDestroy, isShowItem , isFinishGame,  isHit, callBack));
+        StartCoroutine(delayClose(delayTime, isDestroy, isShowItem , isFinishGame,  isHit, callBack));
         if (AudioManager.instance != null && isDestroy && isAudio)
         {
             AudioManager.instance.PasswordCorrect();
